@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Binds a dialog window to its UIDlgId.
+/// </summary>
+public class NewUIDlg : AbstractUIWindow {
+    [SerializeField]
+    public UIDlgId dlg;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker type with no members.
+/// </summary>
+public class UITiming : MonoBehaviour {
+}
