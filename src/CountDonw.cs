@@ -29,6 +29,7 @@ public class CountDonw : MonoBehaviour
         time = 3;
         totoleTime = time;
         StartCoroutine(CountDown());
+        StartCoroutine(CountDownNum());
     }
 
     IEnumerator CountDown()

@@ -15,8 +15,12 @@ public class UIWindowMount : AbstractUIWindow {
         };
     }
 
+    void Awake () {
+        _instance = this;
+    }
+
     /// <summary>
-    /// Works only after _instance is set; nothing shown here assigns it.
+    /// Works once Awake has set _instance.
     /// </summary>
     public static void Mount (UIWindowID s, NewUIWindow w) {
         _instance.MountWindow (s, w);
