@@ -115,7 +115,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool kept = f.IsPublic || f.IsDefined(typeof(SerializeField)) || t.Assembly == typeof(Object).Assembly;
-                    if (kept && !f.IsNotSerialized)
+                    if (kept && !f.IsDefined(typeof(NonSerializedAttribute)))
                     {
                         f.SetValue(to, Remap(f.GetValue(from), map));
                     }
