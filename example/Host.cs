@@ -33,8 +33,7 @@ public class Host
         }
         Scenes.quitAsked = false;
         Scenes.Register();
-        UnityEngine.SceneManagement.SceneManager.LoadScene("splash");
-        Engine.Frame(Step);
+        Engine.Load("splash");
     }
 
     public void Wait(float seconds)

@@ -98,26 +98,34 @@ namespace UnityEngine
             keysDown.Clear();
             if (sceneToLoad != null)
             {
-                string name = sceneToLoad;
-                sceneToLoad = null;
-                foreach (GameObject go in objects.Where(g => g.inScene && g.transform.parent == null).ToArray())
-                {
-                    Kill(go);
-                }
-                coroutines.Clear();
-                loading = true;
-                try
-                {
-                    scenes[name]();
-                }
-                finally
-                {
-                    loading = false;
-                }
-                foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToArray())
-                {
-                    Refresh(go);
-                }
+                Load(sceneToLoad);
+            }
+        }
+
+        /// <summary>
+        /// Destroys every object of the scene and runs the builder of the named scene, whose objects
+        /// then get their Awake and OnEnable.
+        /// </summary>
+        public static void Load(string name)
+        {
+            sceneToLoad = null;
+            foreach (GameObject go in objects.Where(g => g.inScene && g.transform.parent == null).ToArray())
+            {
+                Kill(go);
+            }
+            coroutines.Clear();
+            loading = true;
+            try
+            {
+                scenes[name]();
+            }
+            finally
+            {
+                loading = false;
+            }
+            foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToArray())
+            {
+                Refresh(go);
             }
         }
 
