@@ -215,7 +215,6 @@ public static class Scenes
         NewUIDlg treasure = Dialog(UIDlgId.Treasure, canvas, false);
         Label("text", treasure.transform, "a treasure: watch an ad to open it");
         Button("open", treasure.transform, treasure.gameObject.AddComponent<BeClearedByTheCustoms>(), b => b.TreasureClickAD());
-        Button("close", treasure.transform, treasure, d => d.Hide());
 
         List<NewUITip> tips = new List<NewUITip>();
         foreach (UITipId id in new[] { UITipId.buy, UITipId.backJewel, UITipId.daoJu, UITipId.goldHint })

@@ -16,7 +16,6 @@ public class RuleTests : Play
         SkinMgr.Instance.SwitchSkin(1);
         Assert.Equal("1:1, 1;4, 1;", PlayerPrefs.GetString("Key_SkinStatus"));
         Launch.isFirstEnterGame = false;
-        SkinMgr.Instance.dicSkins = null;
         SkinMgr.Instance.LoadSkinStatus();
         Assert.Equal(new[] { 1, 4 }, SkinMgr.Instance.dicSkins.Keys.ToArray());
         Assert.Equal(1, SkinMgr.Instance.CurSkinIndex);

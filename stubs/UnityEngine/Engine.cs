@@ -245,11 +245,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
 
@@ -263,7 +259,7 @@ namespace UnityEngine
     /// Resumes after null the next frame, after WaitForSeconds once the time has passed, after a
     /// nested coroutine once it ends.
     /// </summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;

@@ -32,11 +32,6 @@ namespace UnityEngine
             return random.Next(min, Math.Max(min, max));
         }
 
-        public static float Range(float min, float max)
-        {
-            return min + value * (max - min);
-        }
-
         public static float value
         {
             get { return (float)random.NextDouble(); }
