@@ -145,7 +145,7 @@ public class Host
         {
             screen.AppendLine(Road(road));
         }
-        return screen.ToString().TrimEnd();
+        return screen.Length > 0 ? screen.ToString().TrimEnd() : "(loading)";
     }
 
     static void Describe(Transform t, StringBuilder screen, List<string> lines, List<string> buttons)
