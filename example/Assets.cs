@@ -33,10 +33,10 @@ public static class Assets
         return File.ReadAllLines(path).Skip(1).Where(l => l.Length > 0).Select(l => l.Split('\t').ToList()).ToList();
     }
 
-    static T Config<T>(string table) where T : AbstractConfig
+    static T Config<T>(List<List<string>> rows) where T : AbstractConfig
     {
         T config = ScriptableObject.CreateInstance<T>();
-        config.resetData(Table(table));
+        config.resetData(rows);
         return config;
     }
 
@@ -49,11 +49,12 @@ public static class Assets
         {
             return;
         }
-        skinConfig = Config<SkinConfig>("Skin");
-        stageConfig = Config<StageConfig>("Stage");
-        nodeConfig = Config<NodeConfig>("Node");
-        nodeTypeConfig = Config<NodeTypeConfig>("NodeType");
         List<List<string>> skins = Table("Skin");
+        List<List<string>> nodeTypes = Table("NodeType");
+        skinConfig = Config<SkinConfig>(skins);
+        stageConfig = Config<StageConfig>(Table("Stage"));
+        nodeConfig = Config<NodeConfig>(Table("Node"));
+        nodeTypeConfig = Config<NodeTypeConfig>(nodeTypes);
         skinImageConfig = ScriptableObject.CreateInstance<SkinImageConfig>();
         skinImageConfig.listSkinImage = skins.Select(row => Named<Sprite>(row[1])).ToList();
         carModeListConfig = ScriptableObject.CreateInstance<CarModeListConfig>();
@@ -73,7 +74,7 @@ public static class Assets
             });
         }
         nodeListConfig = ScriptableObject.CreateInstance<NodeListConfig>();
-        nodeListConfig.listNode = Table("NodeType").Select(row => Node(row[2])).ToList();
+        nodeListConfig.listNode = nodeTypes.Select(row => Node(row[2])).ToList();
         roadListConfig = ScriptableObject.CreateInstance<roadListConfig>();
         roadListConfig.listRoadPrefab = new List<GameObject> { Bridge(BridgeType.LeftToRight), Bridge(BridgeType.RightToLeft) };
         scorePopup = Popup("score");

@@ -134,7 +134,7 @@ public class Host
         StringBuilder screen = new StringBuilder();
         foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
         {
-            Describe(root, screen, null, null);
+            Describe(root, screen, null, null, "");
         }
         if (UnityEngine.Object.FindObjectsOfType<SplashCtrl>().Length > 0)
         {
@@ -148,7 +148,7 @@ public class Host
         return screen.Length > 0 ? screen.ToString().TrimEnd() : "(loading)";
     }
 
-    static void Describe(Transform t, StringBuilder screen, List<string> lines, List<string> buttons)
+    static void Describe(Transform t, StringBuilder screen, List<string> lines, List<string> buttons, string indent)
     {
         if (!t.gameObject.activeInHierarchy)
         {
@@ -171,15 +171,15 @@ public class Host
             if (item != null)
             {
                 lines.Add("skin " + item.index + ":");
+                indent = "  ";
             }
-            string prefix = t.parent != null && (t.parent.GetComponent<SkinItem>() != null || (t.parent.parent != null && t.parent.parent.GetComponent<SkinItem>() != null)) ? "  " : "";
             if (text != null)
             {
-                lines.Add(prefix + name + ": " + text.text);
+                lines.Add(indent + name + ": " + text.text);
             }
             if (image != null)
             {
-                lines.Add(prefix + name + (image.sprite != null ? " " + image.sprite.name : "") + (image.fillAmount < 1 ? " " + Math.Round(image.fillAmount * 100) + "%" : ""));
+                lines.Add(indent + name + (image.sprite != null ? " " + image.sprite.name : "") + (image.fillAmount < 1 ? " " + Math.Round(image.fillAmount * 100) + "%" : ""));
             }
             if (button != null)
             {
@@ -192,7 +192,7 @@ public class Host
         }
         foreach (Transform child in t)
         {
-            Describe(child, screen, lines, buttons);
+            Describe(child, screen, lines, buttons, indent);
         }
         if (section)
         {

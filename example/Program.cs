@@ -1,6 +1,5 @@
 // The example: the game hosted in a console, played by typed commands (see README.md).
 using System;
-using UnityEngine;
 
 public static class Program
 {
@@ -18,6 +17,5 @@ public static class Program
             }
             Console.WriteLine(screen);
         }
-        PlayerPrefs.Save();
     }
 }
