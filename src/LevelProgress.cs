@@ -19,13 +19,15 @@ public class LevelProgress : MonoBehaviour {
         // Refresh runs before the handlers are added, so the labels show the current level even if
         // no next-level event ever fires.
         Refresh ();
-        // Handlers are added in Start but removed in OnDisable, and the empty OnEnable adds
-        // nothing back, so after one disable/enable cycle this bar stops getting progress and
-        // level events.
-        RoadMgr.Instance.BridgeDownEvent += UpDateProgress;
-        RoadMgr.Instance.EnterNextLevelEvent += Refresh;
+        // OnEnable may run before RoadMgr has set Instance, so Start adds the handlers too.
+        OnEnable ();
     }
     private void OnEnable () {
+        if (RoadMgr.Instance == null) return;
+        // Removed first, so handlers added by both OnEnable and Start are not added twice.
+        OnDisable ();
+        RoadMgr.Instance.BridgeDownEvent += UpDateProgress;
+        RoadMgr.Instance.EnterNextLevelEvent += Refresh;
     }
     private void OnDisable () {
         RoadMgr.Instance.BridgeDownEvent -= UpDateProgress;

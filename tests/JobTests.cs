@@ -94,11 +94,14 @@ public class JobTests : Play
     public void Revive_TheReviveAdBringsTheCarBackOnceARun()
     {
         StartGame();
-        Do("click start", "hold 1", "wait 1.5", "click revive");
+        Do("click start", "hold 1.5", "wait 2.5", "hold 1", "wait 1.5", "click revive");
         string screen = Do("ad 1");
         Assert.Contains("touch area", screen);
-        Assert.Contains("platform 1 of 4, gap 4.0 then a platform 4.0 long with 3 coins, bridge 0.0\ncar: car1,", screen);
-        Assert.Single(UnityEngine.Object.FindObjectsOfType<Bridge>());
+        Assert.Contains("platform 2 of 4, gap 5.0 then a platform 4.0 long with 3 coins, bridge 0.0\ncar: car1,", screen);
+        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Bridge>().Length);
+        screen = Do("hold 1.86", "wait 2.5");
+        Assert.Contains("platform 3 of 4", screen);
+        Assert.Contains("bar 67%", screen);
         screen = Do("hold 1", "wait 1.5");
         Assert.Contains("buttons: restart settle double", screen);
         Do("click restart", "wait 0.5");
