@@ -198,19 +198,19 @@ public class SkinMgr
 
         if (!dicSkins.ContainsKey(iSkinIndex) && _skinConfig.IsVedioType(iSkinIndex))
         {
-            // Grant is checked only when an entry already exists. With num 3, the calls record 1,
-            // 2, 3, and the third grants the skin.
+            // Each call records one more video and grants the skin at the last one: with num 3,
+            // the calls record 1, 2, 3, and the third grants it; with num 1, the first does.
             if (dicSkinVedioNums.ContainsKey(iSkinIndex))
             {
                 dicSkinVedioNums[iSkinIndex]++;
-                if (GetSkinVedioNum(iSkinIndex) <= 0)
-                {
-                    AddSkin(iSkinIndex);
-                }
             }
             else
             {
                 dicSkinVedioNums.Add(iSkinIndex, 1);
+            }
+            if (GetSkinVedioNum(iSkinIndex) <= 0)
+            {
+                AddSkin(iSkinIndex);
             }
         }
 
@@ -301,13 +301,13 @@ public class SkinMgr
     {
         bool isEnough = false;
        
-        // Only the first unowned skin, counting from 1, is priced against the coins. The result is
-        // false when every skin is owned.
+        // Every unowned skin sold for gold is priced against the coins. The result is false when
+        // none of them is affordable, or every skin is owned.
         for (int i = 1; i <= GetSkinTotalNumber(); i++)
         {
-            if (!isOwnSkin(i))
+            if (!isOwnSkin(i) && _skinConfig.GetSkinInfo(i).getType == SkinType.jewel && GoldMgr.Instance.GetCoin >= _skinConfig.GetSkinInfo(i).price)
             {
-                isEnough = GoldMgr.Instance.GetCoin >= _skinConfig.GetSkinInfo(i).price;
+                isEnough = true;
                 break;
             }
         }

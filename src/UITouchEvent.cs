@@ -39,7 +39,8 @@ public class UITouchEvent : MonoBehaviour, IPointerClickHandler, IPointerDownHan
 
     //鼠标抬起
     public void OnPointerUp (PointerEventData eventData) {
-        // Releasing the pointer turns the ruler off.
+        // Releasing the pointer, over the touch area or not, ends the touch and turns the ruler off.
+        istouch = false;
         Bridge.RulerMgr (false);
     }
 }

@@ -180,6 +180,17 @@ public class JobTests : Play
         Assert.False(SkinMgr.Instance.isOwnSkin(3));
         Assert.Contains("skin 3:\n    icon skin3\n  skin 4:", Do("click video3"));
         Assert.True(SkinMgr.Instance.isOwnSkin(3));
+        SkinItemInfo oneVideo = SkinMgr.Instance.GetSkinItemInfo(7);
+        oneVideo.num = 1;
+        try
+        {
+            Do("click video7");
+            Assert.True(SkinMgr.Instance.isOwnSkin(7));
+        }
+        finally
+        {
+            oneVideo.num = 3;
+        }
         screen = Do("click close");
         Assert.DoesNotContain("[SkinDlag]", screen);
         Assert.Contains("[FreeGold]", screen);

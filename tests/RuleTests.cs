@@ -33,13 +33,14 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void SkinMgr_OnlyTheFirstSkinNotOwnedIsPricedAgainstTheGold()
+    public void SkinMgr_EverySkinNotOwnedThatGoldBuysIsPricedAgainstTheGold()
     {
         StartGame();
         GoldMgr.Instance.AddGold(9);
         Assert.False(SkinMgr.Instance.IsEnoughCoinBuySkin());
         SkinMgr.Instance.AddSkin(2);
-        GoldMgr.Instance.AddGold(-29);
+        Assert.False(SkinMgr.Instance.IsEnoughCoinBuySkin());
+        GoldMgr.Instance.AddGold(31);
         Assert.True(SkinMgr.Instance.IsEnoughCoinBuySkin());
     }
 
