@@ -17,8 +17,8 @@ public bool isSendADLoad;
         // into its catch and returns the default.
         try
         {
-            this.util_class = new AndroidJavaClass("com.util.UtilAPI");
-            this.util_object = this.util_class.CallStatic<AndroidJavaObject>("Instance", new object[0]);
+            util_class = new AndroidJavaClass("com.util.UtilAPI");
+            util_object = util_class.CallStatic<AndroidJavaObject>("Instance");
         }
         catch (Exception)
         {
@@ -28,11 +28,11 @@ public bool isSendADLoad;
     {
         get
         {
-            if (AndroidUtil.sInstance == null)
+            if (sInstance == null)
             {
-                AndroidUtil.sInstance = new AndroidUtil();
+                sInstance = new AndroidUtil();
             }
-            return AndroidUtil.sInstance;
+            return sInstance;
         }
     }
     /// <summary>
@@ -43,7 +43,7 @@ public bool isSendADLoad;
         T result = defaultValue;
         try
         {
-            result = this.util_class.CallStatic<T>(method, args);
+            result = util_class.CallStatic<T>(method, args);
         }
         catch (Exception)
         {
@@ -56,7 +56,7 @@ public bool isSendADLoad;
         T result = defaultValue;
         try
         {
-            result = this.util_object.Call<T>(method, args);
+            result = util_object.Call<T>(method, args);
         }
         catch (Exception)
         {
@@ -67,22 +67,20 @@ public bool isSendADLoad;
     public int OnExit()
     {
         Debug.LogError("ExitGame");
-        int result = this.UtilMethod<int>(0, "ExitGame", new object[0]);
-        return result;
+        return UtilMethod<int>(0, "ExitGame");
     }
     public int OnFinish()
     {
         Debug.LogError("Finish");
-        int result = this.UtilMethod<int>(0, "Finish", new object[0]);
-        return result;
+        return UtilMethod<int>(0, "Finish");
     }
     public bool IsQuickPay()
     {
-        return this.UtilMethod<int>(0, "QuickPay", new object[0]) == 1;
+        return UtilMethod<int>(0, "QuickPay") == 1;
     }
     public bool IsShowFreeJewel()
     {
-        return this.UtilMethod<int>(0, "IsShowFreeJewel", new object[0]) == 1;
+        return UtilMethod<int>(0, "IsShowFreeJewel") == 1;
     }
     /// <summary>
     /// Failures here are ignored, and the caller gets no signal.
@@ -91,7 +89,7 @@ public bool isSendADLoad;
     {
         try
         {
-            this.util_object.Call(method, args);
+            util_object.Call(method, args);
         }
         catch (Exception)
         {
@@ -101,7 +99,7 @@ public bool isSendADLoad;
     {
         try
         {
-            this.util_object.Call(method, new object[0]);
+            util_object.Call(method);
         }
         catch (Exception)
         {
@@ -109,60 +107,46 @@ public bool isSendADLoad;
     }
     public string getUserInfo()        /* 初始化玩家身份 */
     {
-        return this.UtilMethod<string>("353|4973|0|0|0|0|0", "getUserInfo", new object[0]);
+        return UtilMethod<string>("353|4973|0|0|0|0|0", "getUserInfo");
     }
     public bool isWeChatPay()
     {
-        return this.UtilMethod<int>(0, "WeChat", new object[0]) == 1;
+        return UtilMethod<int>(0, "WeChat") == 1;
     }
     public string getBundleVersion()
     {
-        return this.UtilMethod<string>("1.0", "getAppVersion", new object[0]);
+        return UtilMethod<string>("1.0", "getAppVersion");
     }
     public string getInstallChannel()
     {
-        return this.UtilMethod<string>("2200000024", "getInstallChannel", new object[0]);
+        return UtilMethod<string>("2200000024", "getInstallChannel");
     }
     public string getProvinceID()
     {
         // The result always ends in '/', so on failure it is "0/".
-        return this.UtilMethod<string>("0", "getProvinceID", new object[0]) + "/";
+        return UtilMethod<string>("0", "getProvinceID") + "/";
     }
     public string getChannelId()
     {
-        return this.UtilMethod<string>("4973", "getChannelId", new object[0]);
+        return UtilMethod<string>("4973", "getChannelId");
     }
     public string GetPackStyle()
     {
-        string result = this.UtilMethod<string>("1", "getPopupEntityData", new object[]
-        {
-            11
-        });
-        return result;
+        return UtilMethod<string>("1", "getPopupEntityData", 11);
     }
     public int GetBtnFont()
     {
         // int.Parse throws if the Java side returns a non-numeric string. Only the fallback is
         // known to be numeric.
-        return int.Parse(this.UtilMethod<string>("1", "getPopupEntityData", new object[]
-        {
-            12
-        }));
+        return int.Parse(UtilMethod<string>("1", "getPopupEntityData", 12));
     }
     public int getRolePackCode()
     {
-        return int.Parse(this.UtilMethod<string>("2", "getPopupEntityData", new object[]
-        {
-            13
-        }));
+        return int.Parse(UtilMethod<string>("2", "getPopupEntityData", 13));
     }
     public int getShowRoleProbability()
     {
-        int a = int.Parse(this.UtilMethod<string>("100", "getPopupEntityData", new object[]
-        {
-            14
-        }));
-        return a;
+        return int.Parse(UtilMethod<string>("100", "getPopupEntityData", 14));
     }
     /// <summary>
     /// This returns "default" unless WeChat pay is on and index is inside the '-' separated list.
@@ -173,14 +157,8 @@ public bool isSendADLoad;
         string result = "default";
         if (isWeChatPay())
         {
-            string payType = this.UtilMethod<string>("default", "getPopupEntityData", new object[]
-            {
-                9
-            });
-            string[] payArray = payType.Split(new char[]
-            {
-                '-'
-            });
+            string payType = UtilMethod<string>("default", "getPopupEntityData", 9);
+            string[] payArray = payType.Split('-');
             if (index < payArray.Length)
             {
                 result = payArray[index];
@@ -191,27 +169,18 @@ public bool isSendADLoad;
     public bool getEncrypt()
     {
         // This is true when the value is "0", and that includes the failure default.
-        return this.UtilMethod<string>("0", "getPopupEntityData", new object[]
-        {
-            8
-        }) == "0";
+        return UtilMethod<string>("0", "getPopupEntityData", 8) == "0";
     }
     public int[] getRevivePayList()
     {
-        string data = this.UtilMethod<string>("109-110-111", "getPopupEntityData", new object[]
-        {
-            7
-        });
+        string data = UtilMethod<string>("109-110-111", "getPopupEntityData", 7);
         // An empty reply uses a two-entry list. A failed call uses the three-entry default
         // instead. Any non-numeric entry makes int.Parse throw.
         if (data == string.Empty) //获取失败
         {
             data = "110-111";
         }
-        string[] dataArr = data.Split(new char[]
-        {
-            '-'
-        });
+        string[] dataArr = data.Split('-');
         int[] ret = new int[dataArr.Length];
         for (int i = 0; i < dataArr.Length; i++)
         {
@@ -229,45 +198,38 @@ public bool isSendADLoad;
     /// <summary>   是否为新手界面 </summary>
     public bool IsGetButton()
     {
-        int result = this.UtilMethod<int>(1, "getButtonType", new object[0]);
-        return result == 1;
+        return UtilMethod<int>(1, "getButtonType") == 1;
     }
     /// <summary>   选关界面是否有关闭按钮 </summary>
     public bool IsSelectClose()
     {
-        int result = this.UtilMethod<int>(1, "getExitType", new object[0]);
-        return result == 1;
+        return UtilMethod<int>(1, "getExitType") == 1;
     }
     public string getBundleIdentifier()
     {
-        string result = this.UtilMethod<string>("Editor", "getPackname", new object[0]);
-        return result;
+        return UtilMethod<string>("Editor", "getPackname");
     }
     /// <summary>   是否有转盘 </summary>
     public bool IsLottery()
     {
-        int val = this.UtilMethod<int>(1, "IsLottery", new object[0]);
-        return val == 1;
+        return UtilMethod<int>(1, "IsLottery") == 1;
     }
     /// <summary>  是否有QQ活动界面 </summary>
     public bool IsQQActivity()
     {
-        int val = this.UtilMethod<int>(1, "IsQQActivity", new object[0]);
-        return val == 1;
+        return UtilMethod<int>(1, "IsQQActivity") == 1;
     }
     /// <summary>   是否有  限时优惠   </summary>
     public bool SalePriceObvious()
     {
         // The check is inverted, so it is true only when the Java side returns 0. The failure
         // default of 1 gives false.
-        int val = this.UtilMethod<int>(1, "SalePriceObvious", new object[0]);
-        return val == 0;
+        return UtilMethod<int>(1, "SalePriceObvious") == 0;
     }
     /// <summary>   四个界面的按钮顺序  </summary>
     public bool CustomOrder()
     {
-        int state = this.UtilMethod<int>(0, "CustomOrder", new object[0]);
-        return state == 1;
+        return UtilMethod<int>(0, "CustomOrder") == 1;
     }
     /// <summary>
     /// 获得界面相应按钮上要显示的文字
@@ -276,10 +238,7 @@ public bool isSendADLoad;
     /// <returns></returns>
     public string getGiftNode(int id)
     {
-        return this.UtilMethod<string>(string.Empty, "getPopupEntityData", new object[]
-        {
-            id
-        });
+        return UtilMethod<string>(string.Empty, "getPopupEntityData", id);
     }
 
     /// <summary>
@@ -291,7 +250,7 @@ public bool isSendADLoad;
         bool result = false;
         try
         {
-            result = (this.UtilMethod<int>(0, "exitGameUseChannel", new object[0]) == 1);
+            result = (UtilMethod<int>(0, "exitGameUseChannel") == 1);
         }
         catch (Exception)
         {
@@ -305,7 +264,7 @@ public bool isSendADLoad;
         bool result = false;
         try
         {
-            result = this.UtilMethod<int>(0, "isTel", new object[0]) == 1;
+            result = UtilMethod<int>(0, "isTel") == 1;
         }
         catch (Exception)
         {
@@ -315,23 +274,23 @@ public bool isSendADLoad;
     }
     public void moreGame()
     {
-        this.UtilMethod<int>(0, "moreGame", new object[0]);
+        UtilMethod<int>(0, "moreGame");
     }
 
     public void sendAD(int adId)
     {
         // The id is recorded before the bridge call, so it is kept even when the call fails.
         curSendADIdx = adId;
-        this.UtilMethod<int>(0,"sendAD",adId);
+        UtilMethod<int>(0,"sendAD",adId);
     }
     public void ShowAD(int adID)
     {
         Debug.LogError("sendAD idx = " + adID);
-        this.UtilMethod<int>(0, "ShowAD",adID);
+        UtilMethod<int>(0, "ShowAD",adID);
     }
     public int getBuyCodeRecode()
     {
-        string result = this.UtilMethod<string>("0", "getBuyCodeRecode", new object[] { 0 });
+        string result = UtilMethod<string>("0", "getBuyCodeRecode", 0);
         // int.Parse throws if the reply is not numeric.
         return int.Parse(result);
     }
