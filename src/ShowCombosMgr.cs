@@ -43,8 +43,7 @@ public class ShowCombosMgr : MonoBehaviour {
     /// Same as ShowNormal with the perfect prefab always used.
     /// </summary>
     public void ShowPerfect (int num, Vector2 pos) {
-        GameObject temScoreUI = null;
-        temScoreUI = GameObject.Instantiate (perfectScoreUIPrefab);
+        GameObject temScoreUI = GameObject.Instantiate (perfectScoreUIPrefab);
         temScoreUI.transform.SetParent (transform);
         temScoreUI.SetActive (true);
         temScoreUI.transform.localScale = Vector3.one;
@@ -54,9 +53,7 @@ public class ShowCombosMgr : MonoBehaviour {
         temRT.anchoredPosition = pos;
     }
     public void ShowCoinUI (int num, Vector2 pos) {
-        GameObject temScoreUI = null;
-
-        temScoreUI = GameObject.Instantiate (coinUIPrefab);
+        GameObject temScoreUI = GameObject.Instantiate (coinUIPrefab);
 
         temScoreUI.transform.SetParent (transform);
         temScoreUI.SetActive (true);

@@ -55,8 +55,7 @@ public class UIMgr : MonoBehaviour
     {
         for (int i = 0; i < uiWindows.Length; i++)
         {
-            NewUIWindow window = null;
-            window = uiWindows[i];
+            NewUIWindow window = uiWindows[i];
             UIWindowID id = window.window;
             // The first entry with a given id wins, and later duplicates are ignored.
             if (_dicWindow.TryGetValue(id, out window))
@@ -65,8 +64,7 @@ public class UIMgr : MonoBehaviour
         }
         for (int i = 0; i < uiTips.Length; i++)
         {
-            NewUITip tip = null;
-            tip = uiTips[i];
+            NewUITip tip = uiTips[i];
             UITipId id = tip.tip;
             if (_dicTip.TryGetValue(id, out tip))
                 continue;
@@ -74,8 +72,7 @@ public class UIMgr : MonoBehaviour
         }
         for (int i = 0; i < uiDlgs.Length; i++)
         {
-            NewUIDlg dlg = null;
-            dlg = uiDlgs[i];
+            NewUIDlg dlg = uiDlgs[i];
             UIDlgId id = dlg.dlg;
             if (_dicDlg.TryGetValue(id, out dlg))
                 continue;
