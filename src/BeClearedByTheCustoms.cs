@@ -30,9 +30,9 @@ public class BeClearedByTheCustoms : MonoBehaviour
     {
         // CurLevel was already advanced, so one is subtracted to get the level just cleared; only
         // level 10 uses the 50% skin chance.
-        int a = SceneControl.Instance.CurLevel-1;
-        Debug.Log("第"+a+"关");
-        if (a == 10)
+        int clearedLevel = SceneControl.Instance.CurLevel-1;
+        Debug.Log("第"+clearedLevel+"关");
+        if (clearedLevel == 10)
         {
             PropProbability(50);
         }

@@ -18,8 +18,8 @@ public class ResultDlg : MonoBehaviour {
         bool result = SkinMgr.Instance.CheckPassLevelType (SceneControl.Instance.CurLevel - 1, out index);
         Debug.Log ("index:" + index);
         if (result) {
-            SkinItemInfo temSkinItemNum = SkinMgr.Instance.GetSkinItemInfo (index);
-            Sprite sp = Launch.Instance._skinImageConfig.GetSkinIocn (temSkinItemNum.itemName);
+            SkinItemInfo temSkinItemInfo = SkinMgr.Instance.GetSkinItemInfo (index);
+            Sprite sp = Launch.Instance._skinImageConfig.GetSkinIocn (temSkinItemInfo.itemName);
             UIMgr.Instance.ShowTip (UITipId.daoJu, Params.Factory.Create (sp));
             // The car model is switched before the skin is recorded as bought.
             SkinSys.Instance.SetSkinComponent (index);

@@ -49,8 +49,8 @@ public class SkinGroup : MonoBehaviour {
             temGo.transform.localScale = Vector3.one;
             SkinItem temItem = temGo.GetComponent<SkinItem> ();
             // Skin info is looked up with 1-based indexes, 1 to number.
-            SkinItemInfo temSkinItemNum = SkinMgr.Instance.GetSkinItemInfo (i + 1);
-            temItem.index = temSkinItemNum.index;
+            SkinItemInfo temSkinItemInfo = SkinMgr.Instance.GetSkinItemInfo (i + 1);
+            temItem.index = temSkinItemInfo.index;
             temItem.skinGroup = this;
             temItem.refresh ();
             skinItems.Add (temItem);

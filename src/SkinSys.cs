@@ -3,7 +3,7 @@ using UnityEngine;
 public class SkinSys : MonoBehaviour {
 
     public static SkinSys Instance;
-    private CarModeListConfig __carModeListConfig;
+    private CarModeListConfig _carModeListConfig;
     private SkinConfig _skinConfig;
     [Header ("汽车模型Pos")]
     public Transform carModePos;
@@ -11,7 +11,7 @@ public class SkinSys : MonoBehaviour {
     public GameObject carMode;
     void Awake () {
         Instance = this;
-        __carModeListConfig = Launch.Instance._carModeListConfig;
+        _carModeListConfig = Launch.Instance._carModeListConfig;
         _skinConfig = Launch.Instance._skinConfig;
     }
     // Use this for initialization
@@ -31,7 +31,7 @@ public class SkinSys : MonoBehaviour {
         if (carMode != null) {
             Destroy (carMode);
         }
-        carMode = __carModeListConfig.GetCarMode (_skinConfig.GetSkinInfo (index).modeName);
+        carMode = _carModeListConfig.GetCarMode (_skinConfig.GetSkinInfo (index).modeName);
         carMode.transform.SetParent (carModePos);
         carMode.transform.localPosition = Vector3.zero;
         // The player rebinds to the new model after it has been placed.
